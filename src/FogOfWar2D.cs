@@ -64,6 +64,13 @@ public class FogOfWar2D : MonoBehaviour
         int radiusPixels = Mathf.RoundToInt(revealRadius / (worldMax.x - worldMin.x) * textureSize);
         int softnessPixels = Mathf.RoundToInt(edgeSoftness / (worldMax.x - worldMin.x) * textureSize);
 
+        // 시야 밖으로 벗어난 탐색 지역은 스캔 범위와 상관없이 반투명으로
+        for (int i = 0; i < fogPixels.Length; i++)
+        {
+            if (exploredMap[i % textureSize, i / textureSize] == 1f)
+                fogPixels[i].a = (byte)(exploredAlpha * 255f);
+        }
+
         for (int dy = -radiusPixels - softnessPixels; dy <= radiusPixels + softnessPixels; dy++)
         {
             int y = centerY + dy;

@@ -51,6 +51,8 @@ public class ScriptTests
         MoveTo(0, 0);
         MoveTo(3, 3);
         Assert.Equal(127, Alpha(128, 128));
+        MoveTo(10, 10);
+        Assert.Equal(127, Alpha(153, 153));
     }
 
     [Fact]
