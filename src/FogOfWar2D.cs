@@ -64,19 +64,13 @@ public class FogOfWar2D : MonoBehaviour
         int radiusPixels = Mathf.RoundToInt(revealRadius / (worldMax.x - worldMin.x) * textureSize);
         int softnessPixels = Mathf.RoundToInt(edgeSoftness / (worldMax.x - worldMin.x) * textureSize);
 
-        // 시야 밖으로 벗어난 탐색 지역은 스캔 범위와 상관없이 반투명으로
-        for (int i = 0; i < fogPixels.Length; i++)
-        {
-            if (exploredMap[i % textureSize, i / textureSize] == 1f)
-                fogPixels[i].a = (byte)(exploredAlpha * 255f);
-        }
-
-        for (int dy = -radiusPixels - softnessPixels; dy <= radiusPixels + softnessPixels; dy++)
+        // 텍스처 전체를 순회해야 시야에서 멀어진 탐색 지역도 반투명이 됨
+        for (int dy = -centerY; dy < textureSize - centerY; dy++)
         {
             int y = centerY + dy;
             if (y < 0 || y >= textureSize) continue;
 
-            for (int dx = -radiusPixels - softnessPixels; dx <= radiusPixels + softnessPixels; dx++)
+            for (int dx = -centerX; dx < textureSize - centerX; dx++)
             {
                 int x = centerX + dx;
                 if (x < 0 || x >= textureSize) continue;
