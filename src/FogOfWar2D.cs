@@ -68,10 +68,12 @@ public class FogOfWar2D : MonoBehaviour
         for (int dy = -centerY; dy < textureSize - centerY; dy++)
         {
             int y = centerY + dy;
+            if (y < 0 || y >= textureSize) continue;
 
             for (int dx = -centerX; dx < textureSize - centerX; dx++)
             {
                 int x = centerX + dx;
+                if (x < 0 || x >= textureSize) continue;
 
                 float dist = Mathf.Sqrt(dx * dx + dy * dy);
                 int idx = y * textureSize + x;
